@@ -1,0 +1,60 @@
+using UnityEngine;
+
+public class Tournament_Manager : MonoBehaviour {
+    public Team_manager winner;
+    public Tournament_round_manager[] Set_all_tournaments(Team_manager[] qualifed_team, bool is_twoMatch_inTournament, bool is_random_tournament = false)
+    {
+        Tournament_round_manager[] result = null;
+        int round_count = 0;
+        int i = 0;
+
+        // Only 32, 16, 8 or 4 teams are handled. Any other count gives zero rounds, an empty
+        // result and an unchanged winner.
+        if (qualifed_team.Length == 32)
+        {
+            round_count = 5;
+        }
+        if (qualifed_team.Length == 16)
+        {
+            round_count = 4;
+        }
+        if (qualifed_team.Length == 8)
+        {
+            round_count = 3;
+        }
+        if (qualifed_team.Length == 4)
+        {
+            round_count = 2;
+        }
+
+        result = new Tournament_round_manager[round_count];
+        for (i = 0; i < round_count; i++)
+        {
+            // Survivors are reshuffled from the second round on. This needs getRandoms to return
+            // every index below the length exactly once, otherwise slots are left null.
+            if (is_random_tournament == true && i > 0)
+            {
+                JRandom randomer = new JRandom();
+                int[] mixed = randomer.getRandoms(qualifed_team.Length, qualifed_team.Length);
+                Team_manager[] temp_manager = new Team_manager[qualifed_team.Length];
+                for (int j = 0; j < mixed.Length; j++)
+                {
+                    temp_manager[mixed[j]] = qualifed_team[j];
+                }
+                qualifed_team = temp_manager;
+            }
+
+            if (i == round_count - 1) // 마지막 라운드는 두 판 대결일 수 없슈
+                is_twoMatch_inTournament = false;
+            result[i] = new Tournament_round_manager();
+            result[i].set_intialize(qualifed_team, is_twoMatch_inTournament);
+
+            qualifed_team = result[i].go_simulation();
+            // After the final only one team remains, at index 0.
+            if (i == round_count - 1)
+                winner = qualifed_team[0];
+        }
+
+        return result;
+    }
+}
