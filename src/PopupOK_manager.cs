@@ -4,18 +4,8 @@ using System.Collections;
 /// <summary>
 /// Message popup that slides in from the side while the dimmer blocks input behind it.
 /// </summary>
-public class PopupOK_manager : MonoBehaviour {
+public class PopupOK_manager : Popup_base_manager {
 
-	public UILabel label_msg;
-	public GameObject dimd_obj;
-
-	public IEnumerator IEnum_show_popup(float aniTime, string msg) {
-		label_msg.text = msg;
-		dimd_obj.GetComponent<BoxCollider>().enabled = true;
-		LeanTweenJ.Move_local_x(gameObject, 0, aniTime, LeanTweenType.easeOutSine);		
-		yield return new WaitForSeconds(aniTime);
-	}
-	
 	IEnumerator IEnum_onClick_ok(GameObject  btnObj){		
 		// The collider stays enabled during the slide-out, so no click goes through mid-animation;
 		// it is released after the 0.7 s move.
