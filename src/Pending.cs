@@ -3,29 +3,6 @@
 using UnityEngine;
 using System.Collections;
 
-public class Group_Manager : MonoBehaviour {
-	public string groupName;
-	public Team_manager[] teams;
-	public Team_manager[] ranking;
-	public Match_manager[,] matchs;
-	public bool go_round() { return false; }
-	public Team_manager[] Get_result_untilNow() { return ranking; }
-}
-public class Match_manager {
-	public enum RESULT { HOMETEAM_WIN, HOMETEAM_DRAW, HOMETEAM_LOSE }
-	public Team_manager teamHome, teamAway, normal_winnner, pso_winner, point_winnner, ultimate_winner;
-	public int homeTeam_goal, awayTeam_goal, homeTeam_pointTournament, awayTeam_pointTournament;
-	public bool[] home_goal, away_goal;
-	public RESULT result;
-	public bool is_overTime, is_pso;
-	public void calculate_point_for_tournament(bool second) { }
-	public void caluculate_ultimate_winner() { }
-}
-public class One_Match_Simulator { public Match_manager go_simulation(Match_manager m, bool a, bool b) { return m; } }
-public class JRandom { public int[] getRandoms(int range, int count) { return new int[count]; } }
-public class JRanking { public void initialize() { } public void addValue(int v) { } public int getRanking(int v) { return 0; } }
-public class Team_squard : MonoBehaviour { public one_player_manager[] best_eleven; public string get_random_scorer() { return string.Empty; } }
-public class one_player_manager { public string player_name; public string teamName; public int scores_in_thisGame; }
 public class RankingNetWorker : MonoBehaviour { public IEnumerator IEnum_updateRecord(int plus) { yield return null; } }
 public class Ranking_popupManager : MonoBehaviour {
 	public IEnumerator IEnum_show_ranking(int compensation) { yield return null; }

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityStub;
 using Xunit;
 
-public class SimulationTests
+public class SimulationTests : GameTest
 {
 	static Team_manager Team(string name, int power = 80, Transform parent = null)
 	{
