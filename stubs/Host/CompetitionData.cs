@@ -40,8 +40,6 @@ public static class CompetitionData
 			{
 				if (group != null)
 					group.teams = teams.ToArray();
-				else if (teams.Count > 0)
-					sim.qualified_team = teams.ToArray();
 				teams.Clear();
 				GameObject obj = new GameObject(value);
 				obj.transform.parent = sim.transform;
