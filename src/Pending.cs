@@ -26,12 +26,6 @@ public class JRandom { public int[] getRandoms(int range, int count) { return ne
 public class JRanking { public void initialize() { } public void addValue(int v) { } public int getRanking(int v) { return 0; } }
 public class Team_squard : MonoBehaviour { public one_player_manager[] best_eleven; public string get_random_scorer() { return string.Empty; } }
 public class one_player_manager { public string player_name; public string teamName; public int scores_in_thisGame; }
-public class RankingNetWorker : MonoBehaviour { public IEnumerator IEnum_updateRecord(int plus) { yield return null; } }
-public class Ranking_popupManager : MonoBehaviour {
-	public IEnumerator IEnum_show_ranking(int compensation) { yield return null; }
-	public IEnumerator IEnum_updateNationality_and_reload(string nation) { yield return null; }
-}
-public class nation_popup_manager : MonoBehaviour { public void makeList() { } }
 public class ScoreRank_table_manager : MonoBehaviour { public void initialize() { } }
 public class test_user : MonoBehaviour {
 	public int tournament_test_index, tournament_test_count;
