@@ -3,12 +3,6 @@
 using UnityEngine;
 using System.Collections;
 
-public class RankingNetWorker : MonoBehaviour { public IEnumerator IEnum_updateRecord(int plus) { yield return null; } }
-public class Ranking_popupManager : MonoBehaviour {
-	public IEnumerator IEnum_show_ranking(int compensation) { yield return null; }
-	public IEnumerator IEnum_updateNationality_and_reload(string nation) { yield return null; }
-}
-public class nation_popup_manager : MonoBehaviour { public void makeList() { } }
 public class ScoreRank_table_manager : MonoBehaviour { public void initialize() { } }
 public class test_user : MonoBehaviour {
 	public int tournament_test_index, tournament_test_count;
