@@ -66,7 +66,7 @@ public class Group_Manager : MonoBehaviour
 	/// <summary>
 	/// Books a played match into both teams' records: 3 points a win, 1 a draw.
 	/// </summary>
-	public void set_match_record(Match_manager match)
+	void set_match_record(Match_manager match)
 	{
 		Team_record home = match.teamHome.teamRecord;
 		Team_record away = match.teamAway.teamRecord;
