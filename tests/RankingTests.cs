@@ -31,15 +31,6 @@ public class RankingTests : GameTest {
 
 	/// <summary>The main menu, then its ranking button.</summary>
 	static void Enter() {
-		Prefabs.Build();
-		if (Prefabs.Competitions.Length == 0) { // the competition data is not on main yet: RANKING alone
-			Engine.BuildingPrefabs = true;
-			GameObject ranking = new GameObject("RANKING");
-			Simulation_Manager sim = ranking.AddComponent<Simulation_Manager>();
-			sim.simulation_title = sim.showing_title = "RANKING";
-			Engine.BuildingPrefabs = false;
-			Prefabs.Competitions = new GameObject[] { ranking };
-		}
 		Driver.Start();
 		Driver.Click("btn_ranking");
 		Driver.Wait(2f);

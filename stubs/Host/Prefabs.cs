@@ -19,7 +19,7 @@ public static partial class Prefabs {
 		}
 	}
 
-	static partial void BuildCompetitions();
+	static void BuildCompetitions() { Competitions = CompetitionData.Build(); }
 	static partial void BuildMenu();
 	static partial void BuildTests();
 }
