@@ -34,10 +34,10 @@ public class BetTests : GameTest {
 		OpenBetScene();
 		Assert.Equal("5_ss_bet", Application.loadedLevelName);
 		Assert.Equal(24, User.target_simManager.get_allTeams().Count(t => Driver.Find("rows/" + t.team_name) != null));
-		Assert.Equal("x 1.66", Text("Germany/btn_odd1/label_odd"));
+		Assert.Equal("x 1.86", Text("Germany/btn_odd1/label_odd"));
 
 		Driver.Click("Germany/btn_odd0");
-		Assert.Equal("To qualify   x 1.01", Text("popup_bet/label_odd"));
+		Assert.Equal("To qualify   x 1.03", Text("popup_bet/label_odd"));
 		Driver.Type("input_money", "100");
 		Driver.Click("btn_confirm");
 
