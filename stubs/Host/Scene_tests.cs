@@ -35,6 +35,12 @@ public static class Scene_tests {
 	static void Flags() {
 		GameObject root = UI.Root("UI Root");
 		GameObject popup = UI.Obj(root, "nation_popup");
-		UI.Obj(root, "flagTest").AddComponent<flagTest_manager>().np_manager = popup.AddComponent<nation_popup_manager>();
+		// the template entry that makeList clones, one a nation
+		GameObject item = UI.Obj(popup, "item", 0f, 300f);
+		UI.Label(item, "Label", "", 40f, 0f);
+		UI.Sprite(item, "Sprite_flag", "", -100f, 0f);
+		nation_popup_manager nations = popup.AddComponent<nation_popup_manager>();
+		nations.item = item;
+		UI.Obj(root, "flagTest").AddComponent<flagTest_manager>().np_manager = nations;
 	}
 }
