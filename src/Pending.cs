@@ -32,7 +32,6 @@ public class Ranking_popupManager : MonoBehaviour {
 	public IEnumerator IEnum_updateNationality_and_reload(string nation) { yield return null; }
 }
 public class nation_popup_manager : MonoBehaviour { public void makeList() { } }
-public class ScoreRank_table_manager : MonoBehaviour { public void initialize() { } }
 public class test_user : MonoBehaviour {
 	public int tournament_test_index, tournament_test_count;
 	public void initialize(int team_count, int test_count) { }
