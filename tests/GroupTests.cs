@@ -20,7 +20,13 @@ public class GroupTests : GameTest {
 		Driver.Wait(2f);
 	}
 
-	static void Press() { Driver.Click("btn_play"); Driver.Wait(7f); }
+	/// <summary>One press of play, then until the step ends (the button is enabled again) and the last labels are set.</summary>
+	static void Press() {
+		UIButtonMessage play = Scene.btn_play.GetComponent<UIButtonMessage>();
+		Driver.Click("btn_play");
+		for (int i = 0; i < 40 && !play.enabled; i++) Driver.Wait(0.25f);
+		Driver.Wait(1f);
+	}
 
 	static group_obj_manager[] Groups { get { return Scene.group_objs.Where(g => !g.is_topScore_table).ToArray(); } }
 
@@ -29,6 +35,7 @@ public class GroupTests : GameTest {
 		for (int round = 0; round < User.target_simManager.round_number; round++) {
 			Press();
 			Assert.Equal(sceneManager_ssGroup.MODE.SHOWING_MATCH, Scene.mode);
+			Assert.Equal(0f, Groups[0].matchOBJs.transform.localPosition.x);
 			Press();
 			foreach (group_obj_manager g in Groups) {
 				for (int j = 0; j < 2; j++) {
