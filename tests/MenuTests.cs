@@ -117,7 +117,6 @@ public class MenuTests : GameTest {
 	[Fact]
 	public void Play_and_ranking_button_on_ranking_load_the_ranking_scene() {
 		Driver.Start();
-		Scene("4_ss_ranking");
 		Driver.Click("btn_ranking");
 		Assert.Equal("4_ss_ranking", Application.loadedLevelName);
 		Driver.Start();
@@ -171,7 +170,6 @@ public class MenuTests : GameTest {
 	[Fact]
 	public void After_a_won_bet_the_ranking_prompt_yes_opens_the_ranking() {
 		Driver.Start();
-		Scene("4_ss_ranking");
 		User().did_win_justBefore = true;
 		Application.LoadLevel("1_ss_main");
 		Driver.Wait(2f);
