@@ -37,6 +37,7 @@ public class GroupTests : GameTest {
 			Assert.Equal(sceneManager_ssGroup.MODE.SHOWING_MATCH, Scene.mode);
 			Assert.Equal(0f, Groups[0].matchOBJs.transform.localPosition.x);
 			Press();
+			Assert.Equal(sceneManager_ssGroup.MODE.SHOWING_SIMULATION, Scene.mode);
 			foreach (group_obj_manager g in Groups) {
 				for (int j = 0; j < 2; j++) {
 					Match_manager m = g.groupManager.matchs[round, j];
