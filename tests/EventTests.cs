@@ -1,9 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Http;
-using System.Net.Sockets;
 using UnityEngine;
 using UnityStub;
 using Xunit;
@@ -19,13 +16,7 @@ public class EventTests : GameTest {
 
 	[Fact]
 	public void QuizGateStaysShutAfterTheEventEndedWithTheTimeServerUp() {
-		RankServer server = new RankServer();
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		server.Start(port);
-		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
+		RankServer server = StartServer();
 		TextWriter console = Console.Out;
 		StringWriter output = new StringWriter();
 		Console.SetOut(output);

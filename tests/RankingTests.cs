@@ -1,6 +1,3 @@
-using System.Net;
-using System.Net.Http;
-using System.Net.Sockets;
 using UnityEngine;
 using UnityStub;
 using Xunit;
@@ -9,16 +6,9 @@ using Xunit;
 /// server stand-in started here on a free port.</summary>
 public class RankingTests : GameTest {
 
-	readonly RankServer server = new RankServer();
+	readonly RankServer server;
 
-	public RankingTests() {
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		server.Start(port);
-		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
-	}
+	public RankingTests() { server = StartServer(); }
 
 	public override void Dispose() {
 		server.Stop();

@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
 using UnityEngine;
 using UnityStub;
 using Xunit;
@@ -15,6 +16,18 @@ public abstract class GameTest : IDisposable {
 		PlayerPrefs.UseFile(null);
 		Application.platform = RuntimePlatform.Android;
 		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:9");
+	}
+
+	/// <summary>The server stand-in on a free port of this machine, every request routed to it.</summary>
+	protected static RankServer StartServer() {
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		RankServer server = new RankServer();
+		server.Start(port);
+		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
+		return server;
 	}
 
 	public virtual void Dispose() {
