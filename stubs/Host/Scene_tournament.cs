@@ -37,7 +37,11 @@ public static class Scene_tournament {
 		match.label_scorer1 = UI.Label(match.root_matchObj, "label_scorer1", "", 0f, -110f).GetComponent<UILabel>();
 		match.label_scorer2 = UI.Label(match.root_matchObj, "label_scorer2", "", 0f, -110f).GetComponent<UILabel>();
 		match.root_topScorers = UI.Obj(card, "root_topScorers");
-		match.root_topScorers.AddComponent<ScoreRank_table_manager>();
+		ScoreRank_table_manager table = match.root_topScorers.AddComponent<ScoreRank_table_manager>();
+		table.label_rows = new UILabel[5];
+		for (int i = 0; i < 5; i++) {
+			table.label_rows[i] = UI.Label(match.root_topScorers, "label_row" + i, "", 0f, 100f - 50f * i).GetComponent<UILabel>();
+		}
 		match.root_topScorers.SetActive(false);
 
 		scene.btnBAck = UI.Button(root, "btn_back", manager, "IEnum_onClick_back", -450f, 480f);
