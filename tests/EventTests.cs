@@ -105,11 +105,9 @@ public class EventTests : GameTest {
 
 	/// <summary>Plays the shown competition for a while, then goes back to the menu.</summary>
 	static void Play(float seconds) {
-		// Throwaway group scene while the real one is not on main.
-		Engine.Scenes.TryAdd("2_ss_group", () => { });
 		Driver.Click("btn_play");
 		Driver.Wait(seconds);
-		Application.LoadLevel("1_ss_main");
+		Driver.Escape();
 		Driver.Wait(1f);
 	}
 

@@ -9,12 +9,8 @@ public class GroupTests : GameTest {
 	static sceneManager_ssGroup Scene { get { return GameObject.Find("0_SceneManager").GetComponent<sceneManager_ssGroup>(); } }
 	static ss_user User { get { return GameObject.Find("0_user").GetComponent<ss_user>(); } }
 
-	/// <summary>Empty stand-ins for the other helpers' scenes while they are not on main.</summary>
-	static void Need(string scene) { if (!Engine.Scenes.ContainsKey(scene)) Engine.Scenes[scene] = () => { }; }
-
 	static void Open(string title) {
 		Driver.Start();
-		Need("3_ss_tournament"); Need("5_ss_bet");
 		for (int i = 0; i < 10 && Driver.Find("label_nowSim").GetComponent<UILabel>().text != title; i++) Driver.Click("btn_right");
 		Driver.Click("btn_play");
 		Driver.Wait(2f);

@@ -13,9 +13,6 @@ public class MenuTests : GameTest {
 	static string Title(string name) { return Title(Array.FindIndex(Prefabs.Competitions, c => c.name == name)); }
 	static string NowSim() { return Driver.Find("label_nowSim").GetComponent<UILabel>().text; }
 	static float X(string path) { return Driver.Find(path).transform.localPosition.x; }
-	// Scenes written on other branches: an empty one stands in while the real one is not there.
-	static void Scene(string name) { Engine.Scenes.TryAdd(name, () => { }); }
-
 	static void Browse(string name, string arrow = "btn_right") {
 		string title = Title(name);
 		for (int i = 0; i < Prefabs.Competitions.Length && NowSim() != title; i++) Driver.Click(arrow);
@@ -107,7 +104,6 @@ public class MenuTests : GameTest {
 	[Fact]
 	public void Play_on_a_group_competition_loads_the_group_scene() {
 		Driver.Start();
-		Scene("2_ss_group");
 		Driver.Click("btn_play");
 		Driver.Wait(1f);
 		Assert.Equal("2_ss_group", Application.loadedLevelName);
