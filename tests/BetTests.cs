@@ -6,17 +6,7 @@ using Xunit;
 /// <summary>Jobs 17 and 18: the bet scene 5_ss_bet.</summary>
 public class BetTests : GameTest {
 
-	static ss_user User { get { return GameObject.Find("0_user").GetComponent<ss_user>(); } }
-	static ss_user_betManager Bet { get { return GameObject.Find("0_user").GetComponent<ss_user_betManager>(); } }
-	static string Text(string path) { return Driver.Find(path).GetComponent<UILabel>().text; }
 
-	/// <summary>The menu's way in: EURO 2016 Betting, play.</summary>
-	static void OpenBetScene() {
-		Driver.Start();
-		for (int i = 0; i < 10 && Text("label_nowSim") != "EURO 2016 Betting"; i++) Driver.Click("btn_right");
-		Driver.Click(Driver.Find("btn_play_bet").activeInHierarchy ? "btn_play_bet" : "btn_play");
-		Driver.Wait(1f);
-	}
 
 	/// <summary>Loads 5_ss_bet as the group and knockout scenes do after a won bet.</summary>
 	static void LoadPayout(ss_user_betManager.BET_SHOWING_MODE mode, string team, float odd) {
@@ -31,7 +21,7 @@ public class BetTests : GameTest {
 
 	[Fact]
 	public void QualifyBetIsTakenFromTheGoldAndTheGroupStageFollows() {
-		OpenBetScene();
+		Play("EURO 2016 Betting");
 		Assert.Equal("5_ss_bet", Application.loadedLevelName);
 		Assert.Equal(24, User.target_simManager.get_allTeams().Count(t => Driver.Find("rows/" + t.team_name) != null));
 		Assert.Equal("x 1.86", Text("Germany/btn_odd1/label_odd"));
@@ -51,7 +41,7 @@ public class BetTests : GameTest {
 
 	[Fact]
 	public void EmptyWrongOrTooLargeAmountsAreRefused() {
-		OpenBetScene();
+		Play("EURO 2016 Betting");
 		Driver.Click("France/btn_odd1");
 		foreach (string amount in new[] { "", "12a", "501", "0" }) {
 			Driver.Type("input_money", amount);
@@ -67,7 +57,7 @@ public class BetTests : GameTest {
 
 	[Fact]
 	public void FinalResultPaysTheRoundedWinAndOkReturnsToTheMenu() {
-		OpenBetScene();
+		Play("EURO 2016 Betting");
 		LoadPayout(ss_user_betManager.BET_SHOWING_MODE.ONLY_RESULT, "Spain", 2.35f);
 
 		Assert.Equal("You won $ 235. Congratulations!", Text("popup_betContinue/label_msg"));
@@ -79,7 +69,7 @@ public class BetTests : GameTest {
 
 	[Fact]
 	public void WonGroupBetPaysThenContinueBetsOnTheQualifiedTeams() {
-		OpenBetScene();
+		Play("EURO 2016 Betting");
 		for (int i = 0; i < 3; i++) User.target_simManager.Go_round_all();
 		User.continue_evenTough_lost = true;
 		LoadPayout(ss_user_betManager.BET_SHOWING_MODE.SEMIFINAL_N_WINNER_AFTER_GROUPGAMES, "Germany", 1.01f);

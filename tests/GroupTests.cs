@@ -7,14 +7,6 @@ using Xunit;
 public class GroupTests : GameTest {
 
 	static sceneManager_ssGroup Scene { get { return GameObject.Find("0_SceneManager").GetComponent<sceneManager_ssGroup>(); } }
-	static ss_user User { get { return GameObject.Find("0_user").GetComponent<ss_user>(); } }
-
-	static void Open(string title) {
-		Driver.Start();
-		for (int i = 0; i < 10 && Driver.Find("label_nowSim").GetComponent<UILabel>().text != title; i++) Driver.Click("btn_right");
-		Driver.Click("btn_play");
-		Driver.Wait(2f);
-	}
 
 	/// <summary>One press of play, then until the step ends (the button is enabled again) and the last labels are set.</summary>
 	static void Press() {
@@ -59,7 +51,7 @@ public class GroupTests : GameTest {
 	[InlineData("World Cup 2018", 8)]
 	[InlineData("Copa América 2016", 4)]
 	public void Group_stage_plays_every_round_marks_the_qualified_and_goes_to_the_knockout(string title, int groups) {
-		Open(title);
+		Play(title);
 		Assert.Equal("2_ss_group", Application.loadedLevelName);
 		Assert.Equal(groups, Groups.Length);
 		Assert.Equal(sceneManager_ssGroup.MODE.SHOWING_TABLE, Scene.mode);
@@ -78,7 +70,7 @@ public class GroupTests : GameTest {
 
 	[Fact]
 	public void Copa_America_shows_its_top_scorers_table_most_goals_first() {
-		Open("Copa América 2016");
+		Play("Copa América 2016");
 		group_obj_manager top = Scene.group_objs.Last();
 		Assert.True(top.is_topScore_table);
 		Assert.True(top.topScore_TableL.activeInHierarchy);
@@ -103,7 +95,7 @@ public class GroupTests : GameTest {
 	[InlineData(ss_user_betManager.BET_MODE.WINNER_INGROUP, 0, "5_ss_bet")]
 	[InlineData(ss_user_betManager.BET_MODE.WINNER, 3, "3_ss_tournament")]
 	public void Betting_after_the_group_stage(ss_user_betManager.BET_MODE mode, int place, string outcome) {
-		Open("EURO 2016 Betting");
+		Play("EURO 2016 Betting");
 		Assert.Equal("5_ss_bet", Application.loadedLevelName);
 		ss_user_betManager bet = User.GetComponent<ss_user_betManager>();
 		bet.betMODE = mode; bet.bet_money = 100; bet.target_odd = 1.5f;
@@ -129,7 +121,7 @@ public class GroupTests : GameTest {
 
 	[Fact]
 	public void Back_button_and_Escape_return_to_the_menu() {
-		Open("World Cup 2018");
+		Play("World Cup 2018");
 		Driver.Click("btn_back");
 		Driver.Wait(1f);
 		Assert.Equal("1_ss_main", Application.loadedLevelName);

@@ -8,7 +8,6 @@ using Xunit;
 /// <summary>The main menu, 1_ss_main: jobs 1 to 9.</summary>
 public class MenuTests : GameTest {
 
-	static ss_user User() { return GameObject.Find("0_user").GetComponent<ss_user>(); }
 	static string Title(int i) { return Prefabs.Competitions[i].GetComponent<Simulation_Manager>().showing_title; }
 	static string Title(string name) { return Title(Array.FindIndex(Prefabs.Competitions, c => c.name == name)); }
 	static string NowSim() { return Driver.Find("label_nowSim").GetComponent<UILabel>().text; }
@@ -22,7 +21,7 @@ public class MenuTests : GameTest {
 	[Fact]
 	public void First_start_shows_500_gold_and_the_first_competition_and_right_shows_the_next() {
 		Driver.Start();
-		Assert.Equal(500, User().gold);
+		Assert.Equal(500, User.gold);
 		string show = Driver.Show();
 		Assert.Contains("startPopup/label_nowSim: label \"World Cup 2018\"", show);
 		Assert.Contains("label_nowSim_info: label \"" + Prefabs.Competitions[0].GetComponent<Simulation_Manager>().simulation_infos + "\"", show);
@@ -54,10 +53,10 @@ public class MenuTests : GameTest {
 		Driver.Start();
 		detailFunc_ssMain detail = Driver.Find("0_SceneManager").GetComponent<detailFunc_ssMain>();
 		detail.for_void_review(DateTime.Now.Year - 1, 1, 1, 0);
-		Assert.DoesNotContain(null, User().sim_Manager);
+		Assert.DoesNotContain(null, User.sim_Manager);
 		detail.for_void_review(DateTime.Now.Year + 1, 1, 1, 0);
 		Assert.Equal(new[] { "ChampsLeagu 1516", "EUROPA LEAGUE 15-16" },
-			Prefabs.Competitions.Where((c, i) => User().sim_Manager[i] == null).Select(c => c.name));
+			Prefabs.Competitions.Where((c, i) => User.sim_Manager[i] == null).Select(c => c.name));
 	}
 
 	[Fact]
@@ -88,7 +87,7 @@ public class MenuTests : GameTest {
 	[Fact]
 	public void Version_checker_knows_this_versions_competitions_and_their_scenes() {
 		Driver.Start();
-		Version_checker v = User().GetComponent<Version_checker>();
+		Version_checker v = User.GetComponent<Version_checker>();
 		Func<string, Simulation_Manager> clone = name => ((GameObject)UnityEngine.Object.Instantiate(
 			Prefabs.Competitions.First(c => c.name == name))).GetComponent<Simulation_Manager>();
 		Assert.True(v.version_check(clone("World Cup 2018")));
@@ -107,7 +106,7 @@ public class MenuTests : GameTest {
 		Driver.Click("btn_play");
 		Driver.Wait(1f);
 		Assert.Equal("2_ss_group", Application.loadedLevelName);
-		Assert.Equal("World Cup 2018", User().target_simManager.name);
+		Assert.Equal("World Cup 2018", User.target_simManager.name);
 	}
 
 	[Fact]
@@ -166,7 +165,7 @@ public class MenuTests : GameTest {
 	[Fact]
 	public void After_a_won_bet_the_ranking_prompt_yes_opens_the_ranking() {
 		Driver.Start();
-		User().did_win_justBefore = true;
+		User.did_win_justBefore = true;
 		Application.LoadLevel("1_ss_main");
 		Driver.Wait(2f);
 		Assert.Contains("global ranking", Driver.Find("popup_for_main/label_msg").GetComponent<UILabel>().text);

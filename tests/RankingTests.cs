@@ -15,8 +15,6 @@ public class RankingTests : GameTest {
 		base.Dispose();
 	}
 
-	static ss_user User { get { return GameObject.Find("0_user").GetComponent<ss_user>(); } }
-	static string Text(string path) { return Driver.Find(path).GetComponent<UILabel>().text; }
 	static string Flag(string path) { return Driver.Find(path).GetComponent<UISprite>().spriteName; }
 
 	/// <summary>The main menu, then its ranking button.</summary>

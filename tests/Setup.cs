@@ -18,6 +18,18 @@ public abstract class GameTest : IDisposable {
 		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:9");
 	}
 
+	protected static ss_user User { get { return GameObject.Find("0_user").GetComponent<ss_user>(); } }
+	protected static ss_user_betManager Bet { get { return GameObject.Find("0_user").GetComponent<ss_user_betManager>(); } }
+	protected static string Text(string path) { return Driver.Find(path).GetComponent<UILabel>().text; }
+
+	/// <summary>The main menu, right until the competition's title, then play.</summary>
+	protected static void Play(string title) {
+		Driver.Start();
+		for (int i = 0; i < 10 && Text("label_nowSim") != title; i++) Driver.Click("btn_right");
+		Driver.Click("btn_play");
+		Driver.Wait(2f);
+	}
+
 	/// <summary>The server stand-in on a free port of this machine, every request routed to it.</summary>
 	protected static RankServer StartServer() {
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);

@@ -5,15 +5,6 @@ using Xunit;
 /// <summary>The knockout scene 3_ss_tournament, reached from the menu as a player does.</summary>
 public class TournamentTests : GameTest {
 
-	static ss_user User { get { return GameObject.Find("0_user").GetComponent<ss_user>(); } }
-	static ss_user_betManager Bet { get { return GameObject.Find("0_user").GetComponent<ss_user_betManager>(); } }
-
-	static void Play(string title) {
-		Driver.Start();
-		for (int i = 0; i < 9 && Driver.Find("label_nowSim").GetComponent<UILabel>().text != title; i++) Driver.Click("btn_right");
-		Driver.Click("btn_play");
-		Driver.Wait(2f);
-	}
 
 	static void Next() {
 		Driver.Click("btn_next");
