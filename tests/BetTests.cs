@@ -6,8 +6,6 @@ using Xunit;
 /// <summary>Jobs 17 and 18: the bet scene 5_ss_bet.</summary>
 public class BetTests : GameTest {
 
-
-
 	/// <summary>Loads 5_ss_bet as the group and knockout scenes do after a won bet.</summary>
 	static void LoadPayout(ss_user_betManager.BET_SHOWING_MODE mode, string team, float odd) {
 		Bet.bet_showingMode = mode;
