@@ -32,8 +32,7 @@ public static class Scene_bet {
 		GameObject result = UI.Obj(root, "popup_betContinue", 900f, 0f);
 		Popup_betContinue_manager resultManager = result.AddComponent<Popup_betContinue_manager>();
 		scene.popup_betContinue = resultManager;
-		resultManager.dimd_obj = UI.Sprite(result, "dimmer", "dimmer");
-		resultManager.dimd_obj.AddComponent<BoxCollider>().enabled = false;
+		resultManager.dimd_obj = UI.Dimmer(result);
 		resultManager.label_msg = UI.Label(result, "label_msg", "", 0f, 50f).GetComponent<UILabel>();
 		resultManager.label_ODD = UI.Label(result, "label_ODD", "", 100f, 200f).GetComponent<UILabel>();
 		resultManager.spriteTeam = UI.Sprite(result, "sprite_team", "", -100f, 200f).GetComponent<UISprite>();
@@ -43,8 +42,7 @@ public static class Scene_bet {
 
 		GameObject ok = UI.Obj(root, "popup_ok", 900f, 0f);
 		scene.popup_ok = ok.AddComponent<PopupOK_manager>();
-		scene.popup_ok.dimd_obj = UI.Sprite(ok, "dimmer", "dimmer");
-		scene.popup_ok.dimd_obj.AddComponent<BoxCollider>().enabled = false;
+		scene.popup_ok.dimd_obj = UI.Dimmer(ok);
 		scene.popup_ok.label_msg = UI.Label(ok, "label_msg", "").GetComponent<UILabel>();
 		UI.Button(ok, "btn_ok", ok, "IEnum_onClick_ok", 0f, -200f);
 

@@ -21,8 +21,7 @@ public static class Scene_group {
 
 		GameObject popup = UI.Obj(root, "PopupOK", 900f, 0f);
 		scene.ok_popupManager = popup.AddComponent<PopupOK_manager>();
-		scene.ok_popupManager.dimd_obj = UI.Sprite(popup, "dimmer", "dimmer");
-		scene.ok_popupManager.dimd_obj.AddComponent<BoxCollider>().enabled = false;
+		scene.ok_popupManager.dimd_obj = UI.Dimmer(popup);
 		scene.ok_popupManager.label_msg = UI.Label(popup, "label_msg", "").GetComponent<UILabel>();
 		UI.Button(popup, "btn_ok", popup, "IEnum_onClick_ok", 0f, -200f);
 	}

@@ -47,8 +47,7 @@ public static partial class Scene_main {
 		GameObject download = UI.Obj(root, "download_popup", -850f, 0f);
 		scene.download_popup = download;
 		download_popupManager downloadManager = download.AddComponent<download_popupManager>();
-		downloadManager.bgObj = UI.Sprite(download, "dimmer", "dimmer");
-		downloadManager.bgObj.AddComponent<BoxCollider>().enabled = false;
+		downloadManager.bgObj = UI.Dimmer(download);
 		downloadManager.label_msg = UI.Label(download, "label_msg", "").GetComponent<UILabel>();
 		downloadManager.btn_quit = UI.Button(download, "btn_quit", download, "IEnum_unshow", -150f, -200f);
 		UI.Button(download, "btn_download", download, "onClick_donwload", 150f, -200f);
@@ -61,8 +60,7 @@ public static partial class Scene_main {
 		scene.popup_for_main = popup;
 		Popup_forMainScene popupManager = popup.AddComponent<Popup_forMainScene>();
 		popup.AddComponent<RankingNetWorker>();
-		popupManager.dimd_obj = UI.Sprite(popup, "dimmer", "dimmer");
-		popupManager.dimd_obj.AddComponent<BoxCollider>().enabled = false;
+		popupManager.dimd_obj = UI.Dimmer(popup);
 		popupManager.label_msg = UI.Label(popup, "label_msg", "").GetComponent<UILabel>();
 		popupManager.btnYes = UI.Button(popup, "btn_yes", popup, "", -150f, -200f);
 		popupManager.btnNo = UI.Button(popup, "btn_no", popup, "IEnum_onClick_no", 150f, -200f);

@@ -8,8 +8,7 @@ public static partial class Scene_main {
 	static partial void AddQuiz(GameObject root) {
 		GameObject quiz = UI.Obj(root, "quiz");
 		QuizObj_manager gate = quiz.AddComponent<QuizObj_manager>();
-		gate.dimd = UI.Sprite(quiz, "dimmer", "dimmer");
-		gate.dimd.AddComponent<BoxCollider>().enabled = false;
+		gate.dimd = UI.Dimmer(quiz);
 		gate.root = UI.Obj(quiz, "root");
 		gate.root.SetActive(false);
 

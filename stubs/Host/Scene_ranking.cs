@@ -35,14 +35,14 @@ public static class Scene_ranking {
 		GameObject ok = UI.Obj(root, "popup_ok", 900f, 0f);
 		scene.popup_ok = ok;
 		PopupOK_manager okManager = ok.AddComponent<PopupOK_manager>();
-		okManager.dimd_obj = Dimmer(ok);
+		okManager.dimd_obj = UI.Dimmer(ok);
 		okManager.label_msg = UI.Label(ok, "label_msg", "").GetComponent<UILabel>();
 		UI.Button(ok, "btn_ok", ok, "IEnum_onClick_ok", 0f, -200f);
 
 		GameObject yn = UI.Obj(root, "popup_yn", 900f, 0f);
 		scene.popup_yn = yn;
 		PopupYN_manager ynManager = yn.AddComponent<PopupYN_manager>();
-		ynManager.dimd_obj = Dimmer(yn);
+		ynManager.dimd_obj = UI.Dimmer(yn);
 		ynManager.label_name = UI.Label(yn, "label_name", "", 0f, 0f).GetComponent<UILabel>();
 		ynManager.sprite_flag = UI.Sprite(yn, "sprite_flag", "", 0f, 100f).GetComponent<UISprite>();
 		ynManager.okBtn = UI.Button(yn, "btn_yes", yn, "onClick_ok", -150f, -200f);
@@ -67,12 +67,5 @@ public static class Scene_ranking {
 		UI.Label(row, "Label_nickname", "", 0f, 0f);
 		UI.Label(row, "Label_gold", "", 250f, 0f);
 		return row;
-	}
-
-	/// <summary>A popup's dimmer, its collider off until the popup shows.</summary>
-	static GameObject Dimmer(GameObject popup) {
-		GameObject dimmer = UI.Sprite(popup, "dimmer", "dimmer");
-		dimmer.AddComponent<BoxCollider>().enabled = false;
-		return dimmer;
 	}
 }

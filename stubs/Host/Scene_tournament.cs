@@ -64,8 +64,7 @@ public static class Scene_tournament {
 		GameObject bet = UI.Obj(root, "popup_betResult", 900f, 0f);
 		scene.popup_betResult = bet;
 		Popup_betResult_manager betResult = bet.AddComponent<Popup_betResult_manager>();
-		betResult.dimd_obj = UI.Sprite(bet, "dimmer", "dimmer");
-		betResult.dimd_obj.AddComponent<BoxCollider>().enabled = false;
+		betResult.dimd_obj = UI.Dimmer(bet);
 		betResult.label_msg = UI.Label(bet, "label_msg", "").GetComponent<UILabel>();
 		betResult.btnOk = UI.Button(bet, "btn_ok", bet, "onClick_quit", 0f, -200f);
 		betResult.btnQuit = UI.Button(bet, "btn_quit", bet, "onClick_quit", -150f, -200f);

@@ -39,6 +39,13 @@ public static class UI {
 		return go;
 	}
 
+	/// <summary>A popup's dimmer, its collider off until the popup shows.</summary>
+	public static GameObject Dimmer(GameObject popup) {
+		GameObject dimmer = Sprite(popup, "dimmer", "dimmer");
+		dimmer.AddComponent<BoxCollider>().enabled = false;
+		return dimmer;
+	}
+
 	public static GameObject Input(GameObject parent, string name, float x = 0f, float y = 0f) {
 		GameObject go = Obj(parent, name, x, y);
 		go.AddComponent<UIInput>();
