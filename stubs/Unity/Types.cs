@@ -65,10 +65,10 @@ namespace UnityEngine {
 		public static void Press(KeyCode key) { pressed.Add(key); }
 	}
 
-	public enum SleepTimeout { NeverSleep = -1, SystemSetting = -2 }
+	public enum SleepTimeout { NeverSleep = -1 }
 	public static class Screen { public static SleepTimeout sleepTimeout; }
 
-	public enum RuntimePlatform { Android, IPhonePlayer, OSXEditor, WindowsEditor, LinuxPlayer }
+	public enum RuntimePlatform { Android, IPhonePlayer, OSXEditor }
 
 	public static class Application {
 		public static string loadedLevelName = string.Empty;

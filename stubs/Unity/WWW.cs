@@ -16,7 +16,6 @@ namespace UnityEngine {
 		/// <summary>Null on success, else the failure.</summary>
 		public string error;
 		public string text = string.Empty;
-		public bool isDone = true;
 
 		public WWW(string url) : this(url, null) { }
 
