@@ -4,10 +4,15 @@ using System.Collections;
 /// <summary>
 /// The top scorers table: one label a row, filled with the players of the competition who have
 /// scored so far, most goals first (on equal goals, the one listed first); rows left over stay empty.
+/// While active it refills its rows every frame, so goals credited during a replay show at once.
 /// </summary>
 public class ScoreRank_table_manager : MonoBehaviour {
 
 	public UILabel[] label_rows;
+
+	void Update(){
+		initialize();
+	}
 
 	public void initialize(){
 		Simulation_Manager simManager = GameObject.Find ("0_user").GetComponent<ss_user> ().target_simManager;

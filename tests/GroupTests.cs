@@ -80,7 +80,6 @@ public class GroupTests : GameTest {
 		Assert.All(table.label_rows, l => Assert.Equal("", l.text));
 
 		Press(); Press();
-		table.initialize();
 		Simulation_Manager sim = User.target_simManager;
 		int[] best = sim.get_allPlayers(sim.get_allTeams()).Cast<one_player_manager>()
 			.Select(p => p.scores_in_thisGame).Where(n => n > 0).OrderByDescending(n => n).Take(5).ToArray();
