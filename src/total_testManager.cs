@@ -6,8 +6,16 @@ public class total_testManager : MonoBehaviour {
     public Simulation_Manager simManager;
 
 
+   static total_testManager instance;
+
    void Awake () {
-       // Survives each reload, so winCount and this coroutine carry on while the scene resets.
+       // Survives each reload, so winCount and this coroutine carry on while the scene resets; the
+       // copy that each reload brings in gives way to it.
+       if (instance != null) {
+           Destroy(gameObject);
+           return;
+       }
+       instance = this;
        DontDestroyOnLoad(gameObject);
    }
    IEnumerator Start()

@@ -24,11 +24,8 @@ public static class Scene_tests {
 	static void Winners() {
 		GameObject sim = Competition("Copa América 2016");
 		sim.name = "SimulationManager";
-		// The manager keeps itself across the reloads it makes, so only the first load adds it.
-		if (GameObject.Find("total_testManager") == null) {
-			total_testManager manager = new GameObject("total_testManager").AddComponent<total_testManager>();
-			manager.winCount = new int[sim.GetComponent<Simulation_Manager>().get_allTeams().Length];
-		}
+		total_testManager manager = new GameObject("total_testManager").AddComponent<total_testManager>();
+		manager.winCount = new int[sim.GetComponent<Simulation_Manager>().get_allTeams().Length];
 	}
 
 	[Scene("test_flags")]
