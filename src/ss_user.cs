@@ -68,8 +68,8 @@ public class ss_user : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Moves the shown gold toward the real gold every second frame. Step sizes stack: a gap of
-	/// 5000 moves 999 + 9 = 1008. TweenColor flashes while counting and is reset to white at 0.6
+	/// Shows the gold once a betting competition is chosen, and moves the shown gold toward the
+	/// real gold every second frame. Step sizes stack: a gap of 5000 moves 999 + 9 = 1008. TweenColor flashes while counting and is reset to white at 0.6
 	/// alpha when the values match.
 	/// </summary>
 	IEnumerator IEnum_monney_updating(){
@@ -78,7 +78,7 @@ public class ss_user : MonoBehaviour {
 		while (true) {
 			yield return null;
 			yield return null;
-			if(!labelGold.gameObject.activeSelf){labelGold.gameObject.SetActive(true);}
+			if(!labelGold.gameObject.activeSelf && is_betting_mode){labelGold.gameObject.SetActive(true);}
 			if(showing_gold != gold){
 				if(gold > showing_gold){
 					int gap = Mathf.Abs(gold - showing_gold);

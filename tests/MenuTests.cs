@@ -19,7 +19,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void First_start_shows_500_gold_and_the_first_competition_and_right_shows_the_next() {
+	public void First_start_holds_500_gold_shown_for_betting_only_and_the_first_competition_and_right_shows_the_next() {
 		Driver.Start();
 		Assert.Equal(500, User.gold);
 		string show = Driver.Show();
@@ -30,6 +30,10 @@ public class MenuTests : GameTest {
 		Assert.Equal(0f, X("startPopup"));
 		Driver.Click("btn_right");
 		Assert.Contains("label_nowSim: label \"" + Title(1) + "\"", Driver.Show("label_nowSim"));
+		Assert.False(Driver.Find("Label_myGold").activeSelf);
+		Browse("EURO 2016 Betting");
+		Driver.Wait(0.1f);
+		Assert.True(Driver.Find("Label_myGold").activeSelf);
 	}
 
 	[Fact]
