@@ -32,8 +32,11 @@ public class ResultObj_manager : MonoBehaviour
 	
 	public IEnumerator IEnum_make_historyObjs(GameObject tourna_obj)
 	{
-		// Fetched again because this can run before Start has set user.
+		// Fetched again, with the suffix, because this can run before Start has set them.
 		user = GameObject.Find("0_user").GetComponent<ss_user>();
+		if(user.target_simManager.is_wc2018)
+		{	add_name = "_wc";
+		}
 		
 		round_number = user.target_simManager.tournament_rounds.Length;	
 		sprite_winner.spriteName = user.target_simManager.winner_team.team_name + add_name;
@@ -210,6 +213,10 @@ public class ResultObj_manager : MonoBehaviour
 					max_scores = player.scores_in_thisGame;
 					max_index = i;
 				}
+			}
+			// With a single scorer there is no second one to name.
+			if(max_index == -1)
+			{	return "Top Scorers: " + select_forward1.player_name + " (" + select_forward1.scores_in_thisGame + ")";
 			}
 			select_forward2 = (one_player_manager)bestEleven[max_index];	//	Get second max score
 			//--------
