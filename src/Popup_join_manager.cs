@@ -69,6 +69,7 @@ public class Popup_join_manager : MonoBehaviour {
 			user.nationality = user.selected_nationality;
 			user.refresh();
 			print ("success");
+			www.Dispose();
 			
 			LeanTweenJ.Move_local_x(gameObject , 900, 0.35f, LeanTweenType.easeInSine);
 			GameObject rankingViewer = GameObject.Find("0_sceneManager").GetComponent<SceneManager_ranking>().ranking_viewr;

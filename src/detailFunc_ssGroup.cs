@@ -314,10 +314,8 @@ public class detailFunc_ssGroup : MonoBehaviour
 
             for (int i = 0; i < sceneManager.group_objs.Length; i++)
             {
-                // Assumes the last element is the top-scorer table and keeps it always active;
-                // when there is no such table, the last group is never hidden or shown by
-                // position.
-                if (i == (sceneManager.group_objs.Length - 1)) //top score table인 경우
+                // The top-scorer table, when there is one, is kept always active.
+                if (sceneManager.group_objs[i].is_topScore_table) //top score table인 경우
                 {
                     if (sceneManager.group_objs[i].root.activeSelf == false)
                         sceneManager.group_objs[i].root.SetActive(true);

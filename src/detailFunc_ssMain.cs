@@ -194,6 +194,7 @@ public class detailFunc_ssMain : MonoBehaviour {
 
 		if (now_sim.GetComponent<Simulation_Manager> ().simulation_title == "RANKING") {
 			sceneManger.honor_obj.SetActive ( true );
+			sceneManger.allflag_manager.gameObject.SetActive ( false );
 		}
 		else {
 			sceneManger.honor_obj.SetActive ( false );
@@ -218,7 +219,9 @@ public class detailFunc_ssMain : MonoBehaviour {
 
 
 		yield return new WaitForSeconds(0.12f);
-		LeanTween.cancel ( sceneManager.label_nowSim.gameObject );
+		iTween.Stop ( sceneManager.label_nowSim.gameObject );
+		iTween.Stop ( sceneManger.allflag_manager.gameObject );
+		iTween.Stop ( sceneManger.honor_obj );
 
 		sceneManager.label_nowSim.transform.localEulerAngles = Vector3.zero;
 		sceneManager.allflag_manager.gameObject.transform.localEulerAngles = Vector3.zero;

@@ -29,9 +29,11 @@ public class sceneManager_ssGroup : MonoBehaviour
 	void Update () 
 	{
 		// is_outing is set once and never cleared here, so a second Escape press cannot start
-		// another scene change.
+		// another scene change; while the back button is disabled (setup, or back pressed) Escape
+		// waits too.
 		if(Input.GetKeyDown(KeyCode.Escape) &&
-			is_outing == false)
+			is_outing == false &&
+			btn_back.GetComponent<UIButtonMessage>().enabled)
 		{
 			is_outing = true;
 			StartCoroutine( onClick_back(null) );
