@@ -69,8 +69,8 @@ public class ss_user : MonoBehaviour {
 
 	/// <summary>
 	/// Shows the gold once a betting competition is chosen, and moves the shown gold toward the
-	/// real gold every second frame. Step sizes stack: a gap of 5000 moves 999 + 9 = 1008. TweenColor flashes while counting and is reset to white at 0.6
-	/// alpha when the values match.
+	/// real gold every second frame. Step sizes stack: a gap of 5000 moves 999 + 9 = 1008.
+	/// TweenColor flashes while counting and is reset to white at 0.6 alpha when the values match.
 	/// </summary>
 	IEnumerator IEnum_monney_updating(){
 		// Uses labelGold, which Start looks up only in the main scene.

@@ -87,9 +87,7 @@ public class iTween {
 	public static void RotateAdd(GameObject go, Vector3 amount, float time) {
 		UnityStub.Tween.Start(go, t => t.localEulerAngles, (t, v) => t.localEulerAngles = v, go.transform.localEulerAngles + amount, time, true, true, true);
 	}
-	public static void Stop(GameObject go) {
-		UnityStub.Engine.tweens.RemoveAll(t => t.go == go);
-	}
+	public static void Stop(GameObject go) { LeanTween.cancel(go); }
 	public static void ShakeRotation(GameObject go, Vector3 amount, float time) {
 		UnityStub.Tween.Start(go, t => t.localEulerAngles, (t, v) => t.localEulerAngles = v, amount, time, true, true, true, true);
 	}
