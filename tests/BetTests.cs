@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityStub;
 using Xunit;
 
-/// <summary>Jobs 17 and 18: the bet scene 5_ss_bet.</summary>
+/// <summary>The bet scene, 5_ss_bet.</summary>
 public class BetTests : GameTest {
 
 	/// <summary>Loads 5_ss_bet as the group and knockout scenes do after a won bet.</summary>

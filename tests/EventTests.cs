@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityStub;
 using Xunit;
 
-/// <summary>Jobs 23-26: the daily quiz gate and game, the daily reminder, the iPhone ads.</summary>
+/// <summary>The daily quiz gate and game, the daily reminder, the iPhone ads.</summary>
 public class EventTests : GameTest {
 
 	static void AssertQuizParked() {

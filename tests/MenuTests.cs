@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityStub;
 using Xunit;
 
-/// <summary>The main menu, 1_ss_main: jobs 1 to 9.</summary>
+/// <summary>The main menu, 1_ss_main.</summary>
 public class MenuTests : GameTest {
 
 	static string Title(int i) { return Prefabs.Competitions[i].GetComponent<Simulation_Manager>().showing_title; }
