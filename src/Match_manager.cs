@@ -18,9 +18,9 @@ public class Match_manager
 
 	public bool is_overTime;
 	public bool is_pso;
-	public Team_manager normal_winnner; // null on a draw
+	public Team_manager normal_winner; // null on a draw
 	public Team_manager pso_winner;
-	public Team_manager point_winnner; // set by the round on a two-leg aggregate
+	public Team_manager point_winner; // set by the round on a two-leg aggregate
 	public Team_manager ultimate_winner;
 
 	public int homeTeam_pointTournament;
@@ -41,13 +41,13 @@ public class Match_manager
 			awayTeam_pointTournament += awayTeam_goal;
 	}
 
-	public void caluculate_ultimate_winner()
+	public void calculate_ultimate_winner()
 	{
-		if (point_winnner != null)
-			ultimate_winner = point_winnner;
+		if (point_winner != null)
+			ultimate_winner = point_winner;
 		else if (is_pso)
 			ultimate_winner = pso_winner;
 		else
-			ultimate_winner = normal_winnner;
+			ultimate_winner = normal_winner;
 	}
 }

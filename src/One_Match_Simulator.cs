@@ -33,12 +33,12 @@ public class One_Match_Simulator
 		if (match.homeTeam_goal > match.awayTeam_goal)
 		{
 			match.result = Match_manager.RESULT.HOMETEAM_WIN;
-			match.normal_winnner = match.teamHome;
+			match.normal_winner = match.teamHome;
 		}
 		else if (match.homeTeam_goal < match.awayTeam_goal)
 		{
 			match.result = Match_manager.RESULT.HOMETEAM_LOSE;
-			match.normal_winnner = match.teamAway;
+			match.normal_winner = match.teamAway;
 		}
 		else
 		{

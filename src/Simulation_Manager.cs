@@ -42,12 +42,12 @@ public class Simulation_Manager : MonoBehaviour
     /// </summary>
     public bool Go_round_all()
     {
-        bool passBool = false;
+        bool is_finished = false;
         for (int i = 0; i < all_group.Length; i++)
         {
             if (all_group[i].go_round() == false)
             {
-                passBool = true;
+                is_finished = true;
                 i = 99999;
             }
             else {
@@ -55,7 +55,7 @@ public class Simulation_Manager : MonoBehaviour
             }
         }
 
-        if (passBool == true) {
+        if (is_finished == true) {
             print("round finish!");
             return false;
         }

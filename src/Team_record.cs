@@ -32,12 +32,12 @@ public class Team_record
     }
     public int set_point_for_ranking(int indexValue)
     {
-        int passInt = this.point_gained * 100000000;
-        passInt += (this.goal_made - this.goal_taken) * 1000000;
-        passInt += this.goal_made * 10000;
-        passInt += (this.goal_away_made - this.goal_home_made) * 100;
-        passInt += indexValue;
-        this.point_for_ranking = passInt;
+        int point = this.point_gained * 100000000;
+        point += (this.goal_made - this.goal_taken) * 1000000;
+        point += this.goal_made * 10000;
+        point += (this.goal_away_made - this.goal_home_made) * 100;
+        point += indexValue;
+        this.point_for_ranking = point;
         return this.point_for_ranking;
     }
 }

@@ -19,9 +19,9 @@ public class Tournament_round_detailFuncs
             match1.pso_winner = overTime_match.pso_winner;
         }
 
-        if (overTime_match.normal_winnner != null)
+        if (overTime_match.normal_winner != null)
         {
-            match1.normal_winnner = overTime_match.normal_winnner;
+            match1.normal_winner = overTime_match.normal_winner;
         }
 
         // Per-minute goal flags: 90 regular plus 30 extra minutes. match1 needs at least 90

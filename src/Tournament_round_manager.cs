@@ -16,10 +16,10 @@ public class Tournament_round_manager
     /// Pairs consecutive entries (0 v 1, 2 v 3) with the even index at home. With an odd count the
     /// last team gets no match. Leg 2 keeps the same home and away teams as leg 1.
     /// </summary>
-    public void set_intialize(Team_manager[] qualifed_team, bool in_is_twoMatch_inTournament)
+    public void set_initialize(Team_manager[] qualified_team, bool in_is_twoMatch_inTournament)
     {
         this.is_twoMatch_inTournament = in_is_twoMatch_inTournament;
-        int array_size = qualifed_team.Length / 2;
+        int array_size = qualified_team.Length / 2;
         this_round_matchs1 = new Match_manager[array_size];
 
         this_round_matchs2 = new Match_manager[array_size];
@@ -31,9 +31,9 @@ public class Tournament_round_manager
         for (int i = 0; i < array_size; i++)
         {
             this_round_matchs1[i] = new Match_manager();
-            this_round_matchs1[i].teamHome = qualifed_team[j];
+            this_round_matchs1[i].teamHome = qualified_team[j];
             j++;
-            this_round_matchs1[i].teamAway = qualifed_team[j];
+            this_round_matchs1[i].teamAway = qualified_team[j];
             j++;
             if (this.is_twoMatch_inTournament)
             {
@@ -92,7 +92,7 @@ public class Tournament_round_manager
                 this_overtime_match[i] = detail_sim.simulate_overTime_match(this_round_matchs1[i].teamHome, this_round_matchs1[i].teamAway);
                 this_round_matchs1[i] = detail_sim.merge_match(this_round_matchs1[i], this_overtime_match[i]);
             }
-            this_round_matchs1[i].caluculate_ultimate_winner();
+            this_round_matchs1[i].calculate_ultimate_winner();
         }
         if (is_twoMatch_inTournament == true)
         {
@@ -102,21 +102,21 @@ public class Tournament_round_manager
             this_round_matchs2[i].calculate_point_for_tournament(true);
 
             int homeSum = this_round_matchs1[i].homeTeam_pointTournament + this_round_matchs2[i].homeTeam_pointTournament;
-            int awgaySum = this_round_matchs1[i].awayTeam_pointTournament + this_round_matchs2[i].awayTeam_pointTournament;
+            int awaySum = this_round_matchs1[i].awayTeam_pointTournament + this_round_matchs2[i].awayTeam_pointTournament;
 
-            if (homeSum > awgaySum) {
-                this_round_matchs2[i].point_winnner = this_round_matchs1[i].teamHome;
+            if (homeSum > awaySum) {
+                this_round_matchs2[i].point_winner = this_round_matchs1[i].teamHome;
             }
-            else if (homeSum < awgaySum)
+            else if (homeSum < awaySum)
             {
-                this_round_matchs2[i].point_winnner = this_round_matchs1[i].teamAway;
+                this_round_matchs2[i].point_winner = this_round_matchs1[i].teamAway;
             }
             else
             {
                 this_overtime_match[i] = detail_sim.simulate_overTime_match(this_round_matchs1[i].teamHome, this_round_matchs1[i].teamAway); // 1경기 장소에서 연장전!
                 this_round_matchs2[i] = detail_sim.merge_match(this_round_matchs2[i], this_overtime_match[i]);
             }
-            this_round_matchs2[i].caluculate_ultimate_winner();
+            this_round_matchs2[i].calculate_ultimate_winner();
          }
     }
 

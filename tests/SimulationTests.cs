@@ -167,7 +167,7 @@ public class SimulationTests : GameTest
 		for (int i = 0; i < 300; i++)
 		{
 			Tournament_round_manager round = new Tournament_round_manager();
-			round.set_intialize(new[] { home, away }, false);
+			round.set_initialize(new[] { home, away }, false);
 			Team_manager winner = round.go_simulation()[0];
 			Match_manager m = round.get_round_matchs1()[0];
 			int h = m.home_goal.Count(g => g), a = m.away_goal.Count(g => g);
@@ -208,7 +208,7 @@ public class SimulationTests : GameTest
 		for (int i = 0; i < 400; i++)
 		{
 			Tournament_round_manager round = new Tournament_round_manager();
-			round.set_intialize(new[] { first_home, first_away }, true);
+			round.set_initialize(new[] { first_home, first_away }, true);
 			Team_manager winner = round.go_simulation()[0];
 			Match_manager leg1 = round.get_round_matchs1()[0], leg2 = round.get_round_matchs2()[0];
 			Assert.Same(winner, leg2.ultimate_winner);
