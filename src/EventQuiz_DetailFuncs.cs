@@ -7,21 +7,21 @@ public class EventQuiz_DetailFuncs : MonoBehaviour {
 	/// Shows each group team's uniform and turns the quiz_index slot into a dimmed question mark.
 	/// Assumes one sprite per group team.
 	/// </summary>
-	public void setIni_uniformSprite(UISprite[] sprite_uniform,Group_Manager gropuManager,int quiz_index){
+	public void setIni_uniformSprite(UISprite[] sprite_uniform,Group_Manager groupManager,int quiz_index){
 		for (int i=0; i<sprite_uniform.Length; i++) {
-			sprite_uniform[i].spriteName = gropuManager.teams[i].team_name.ToLower();
+			sprite_uniform[i].spriteName = groupManager.teams[i].team_name.ToLower();
 			sprite_uniform[i].alpha = 1f;
 		}
 		sprite_uniform [quiz_index].spriteName = "question mark";
 		sprite_uniform [quiz_index].alpha = 0.4f;
 	}
 
-	public void set_uniform_Exs(UISprite[] sprite_exs, Simulation_Manager simManager ,Group_Manager target_gropuManage,Team_manager answerTeam){
+	public void set_uniform_Exs(UISprite[] sprite_exs, Simulation_Manager simManager ,Group_Manager target_groupManager,Team_manager answerTeam){
 
 		Team_manager[] all_teams = simManager.get_allTeams ();
 
 		JRandom jrandom = new JRandom ();
-		Team_manager[] group_teams = target_gropuManage.teams;
+		Team_manager[] group_teams = target_groupManager.teams;
 		Team_manager[] newTeams;
 		// Redraws 4 random teams until none belongs to the target group, so the answer is the only
 		// group team among the choices. Never ends if fewer than 4 teams lie outside the group.
@@ -107,7 +107,7 @@ public class EventQuiz_DetailFuncs : MonoBehaviour {
 		}
 
 		Vector3 oriPos = answerObj.transform.localPosition;
-		Vector3 oriScalse = answerObj.transform.localScale;
+		Vector3 oriScale = answerObj.transform.localScale;
 		answerObj.GetComponent<UIWidget> ().depth++;
 
 
@@ -153,7 +153,7 @@ public class EventQuiz_DetailFuncs : MonoBehaviour {
 		// Parks the result label off-screen to the left, ready for the next slide-in.
 		new Unity_gameObj_manager ().set_local_x (qzManager.label_result.gameObject, -850f);
 		answerObj.transform.localPosition = oriPos;
-		answerObj.transform.localScale = oriScalse;
+		answerObj.transform.localScale = oriScale;
 		
 		for (int i=0; i<qzManager.sprite_Exs.Length; i++) {
 			qzManager.sprite_Exs[i].gameObject.GetComponent<UIButtonScale>().enabled = true;

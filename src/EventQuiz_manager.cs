@@ -120,8 +120,8 @@ public class EventQuiz_manager : MonoBehaviour {
 	public void showTime(){
 		// Truncates to one decimal, e.g. 7.38 -> "7.3". A whole number such as 7 becomes "7.0"
 		// only when it has a single digit.
-		int minus2 = (int)(time_Remained * 10);
-		float time_res = minus2 / 10.0f;
+		int tenths = (int)(time_Remained * 10);
+		float time_res = tenths / 10.0f;
 		string time_str = time_res.ToString ();
 		if (time_str.Length == 1) {
 			time_str+=".0";

@@ -14,7 +14,7 @@ public class Popup_betContinue_manager : Popup_base_manager {
 		btn_quit.SetActiveRecursively(false);
 		btn_continue.SetActiveRecursively(false);
 		btn_ok.SetActiveRecursively(true);
-		setInforMAtion(is_finalResult);
+		setInformation(is_finalResult);
 	}
 	/// <summary>
 	/// Shows quit and continue buttons for a settled bet before the tournament ends.
@@ -23,13 +23,13 @@ public class Popup_betContinue_manager : Popup_base_manager {
 		btn_quit.SetActiveRecursively(true);
 		btn_continue.SetActiveRecursively(true);
 		btn_ok.SetActiveRecursively(false);
-		setInforMAtion(false);
+		setInformation(false);
 	}
 
 	/// <summary>
 	/// Pays the winnings into the user's gold each time it runs, so each show call credits once.
 	/// </summary>
-	void setInforMAtion(bool is_finalResult) {
+	void setInformation(bool is_finalResult) {
 		ss_user_betManager  userbetManager = GameObject.Find("0_user").GetComponent<ss_user_betManager>();
 		ss_user user = GameObject.Find("0_user").GetComponent<ss_user>();
 
@@ -42,13 +42,13 @@ public class Popup_betContinue_manager : Popup_base_manager {
 
 		// Rounds to the nearest whole amount, e.g. 100 * 2.35 = 235.0 or 234.99 becomes 235.
 		int winMoney = (int)(userbetManager.bet_money * userbetManager.target_odd  + 0.5f); // 딸 돈을 계산. 0.5더한건 반올림 실수값 오류 방지.
-		string wintMoneyStr = winMoney.ToString();
+		string winMoneyStr = winMoney.ToString();
 
 		string tempStr = "You won $ xxx. You can quit or continue tournament game.";
-		tempStr = tempStr.Replace("xxx", wintMoneyStr);
+		tempStr = tempStr.Replace("xxx", winMoneyStr);
 		if(is_finalResult == true) {
 			tempStr = "You won $ xxx. Congratulations!";
-			tempStr = tempStr.Replace("xxx", wintMoneyStr);
+			tempStr = tempStr.Replace("xxx", winMoneyStr);
 		}
 		
 		user.plusGold(winMoney); // 이기면 딸 돈을 더해줌.

@@ -68,7 +68,7 @@ public class SceneManager_ranking : MonoBehaviour {
 	}
 
 	// 가입 요청.
-	public void ready_to_join() { StartCoroutine(detailFuncs.IEnum_reay_join()); }
+	public void ready_to_join() { StartCoroutine(detailFuncs.IEnum_ready_join()); }
 
 	IEnumerator IEnum_show_nationality_box() { yield return null;}
 	IEnumerator IEnum_show_loginBox() { yield return null;}

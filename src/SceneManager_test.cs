@@ -98,7 +98,7 @@ public class SceneManager_test : MonoBehaviour {
 				Resources.UnloadUnusedAssets();
 				Application.LoadLevel(Application.loadedLevelName);
 			} else {
-				user.calcurate_odds (test_count);
+				user.calculate_odds (test_count);
             }
         }
 		yield return null;

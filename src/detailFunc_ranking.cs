@@ -69,7 +69,7 @@ public class detailFunc_ranking : MonoBehaviour {
 
 
 	/* 2. Joining box */
-	public IEnumerator IEnum_reay_join()
+	public IEnumerator IEnum_ready_join()
 	{
 		yield return new WaitForSeconds(0.1f);
 		LeanTweenJ.Move_local_x(sceneManager.flag_selector, 900, 0.4f, LeanTweenType.easeInSine);				

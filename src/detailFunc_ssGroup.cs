@@ -8,7 +8,7 @@ public class detailFunc_ssGroup : MonoBehaviour
     [HideInInspector]
     public Team_manager[] qualified_teams;
 
-    public IEnumerator IENum_initialize()
+    public IEnumerator IEnum_initialize()
     {
         sceneManager_ssGroup sceneManager = GetComponent<sceneManager_ssGroup>();
 
@@ -75,9 +75,9 @@ public class detailFunc_ssGroup : MonoBehaviour
         //group_obj안의 나머지 컴포넌트들 값 설정
         for (int i = 0; i < group_num; i++)
         {
-            // Runs after every clone is placed and given its groupManager, since initailize reads
+            // Runs after every clone is placed and given its groupManager, since initialize reads
             // groupManager.teams.
-            sceneManager.group_objs[i].initailize();
+            sceneManager.group_objs[i].initialize();
         }
 
         //squad에 txt파일 입력도 되어 있으면 topScore_table을 만든다.//
@@ -91,7 +91,7 @@ public class detailFunc_ssGroup : MonoBehaviour
             sceneManager.group_objs[group_num].is_topScore_table = true;
 
             // The top-scorer object has no groupManager, so it gets ScoreRank_table_manager setup
-            // instead of initailize().
+            // instead of initialize().
             sceneManager.group_objs[group_num].topScore_TableL.GetComponent<ScoreRank_table_manager>().initialize();
             sceneManager.group_objs[group_num].topScore_TableR.GetComponent<ScoreRank_table_manager>().initialize();
         }

@@ -192,7 +192,7 @@ public class detailFunc_tournament : MonoBehaviour
 	{
 		if(is_round1 == false)
 		{
-			yield return StartCoroutine( IEnum_score1_move_aniMAtion(0.5f) );
+			yield return StartCoroutine( IEnum_score1_move_animation(0.5f) );
 		}
 		
 		
@@ -362,7 +362,7 @@ public class detailFunc_tournament : MonoBehaviour
 		yield return null;
 	}
 	
-	public IEnumerator IEnum_score1_move_aniMAtion(float any_time)
+	public IEnumerator IEnum_score1_move_animation(float any_time)
 	{
 		GameObject[] tourn_matchObjs = sceneManager.tourn_matchParent.tourn_matchOBJs;
 		

@@ -56,16 +56,16 @@ public class group_obj_detailFunc : MonoBehaviour
     }
 
     /// <summary>
-    /// qulified must be in ranking order, one entry per team, as built by the caller from
+    /// qualified must be in ranking order, one entry per team, as built by the caller from
     /// Get_result_untilNow.
     /// </summary>
-    public IEnumerator IEnum_show_qualified(bool[] qulified, float ani_gap)
+    public IEnumerator IEnum_show_qualified(bool[] qualified, float ani_gap)
     {
         group_obj_manager thisGroup_obj = this.GetComponent<group_obj_manager>();
         Group_Manager group_infos = thisGroup_obj.groupManager;
         for (int i = 0; i < group_infos.teams.Length; i++)
         {
-            if (qulified[i])
+            if (qualified[i])
             {
                 thisGroup_obj.group_itemObjs[i].sprite_qualifed.SetActive(true);
                 LeanTweenJ.Move_local_x(thisGroup_obj.group_itemObjs[i].sprite_qualifed, 1f, 0.7f, LeanTweenType.easeOutSine);

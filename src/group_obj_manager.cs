@@ -36,7 +36,7 @@ public class group_obj_manager : MonoBehaviour
     public GameObject topScore_TableR;
 
     //group_obj_manager가 활용하는 매소드 1// 
-    public void initailize() //main class에서 관리한다.
+    public void initialize() //main class에서 관리한다.
     {
         detailFuncs = base.GetComponent<group_obj_detailFunc>();
         detailFuncs.initialize();
@@ -75,7 +75,7 @@ public class group_obj_manager : MonoBehaviour
             //shadow넣어주기(wc2018)
             if (is_wc2018)
             {
-                // Shadows are added every time this runs, so calling initailize again would stack
+                // Shadows are added every time this runs, so calling initialize again would stack
                 // them.
                 new MakeEffects().make_shadow(group_matchObjs[i].sprite_team1_logo);
                 new MakeEffects().make_shadow(group_matchObjs[i].sprite_team2_logo);

@@ -20,27 +20,27 @@ public class input_text_testor {
 			return false;
 		}
 		for(int i=0;i<in_text.Length;i++){
-			bool goodt = false;
-			string isme = in_text [i].ToString ();
-			isme = isme.ToLower ();
+			bool is_good = false;
+			string letter = in_text [i].ToString ();
+			letter = letter.ToLower ();
 			
 			// Only space, a to z and 0 to 9 are allowed. Any other character fails the whole text.
-			if (isme == " "||isme == "a" ||isme == "b" ||isme == "c" ||isme == "d" ||isme == "e" ||isme == "f"
-				||isme == "g" ||isme == "h" ){
-				goodt = true;
+			if (letter == " "||letter == "a" ||letter == "b" ||letter == "c" ||letter == "d" ||letter == "e" ||letter == "f"
+				||letter == "g" ||letter == "h" ){
+				is_good = true;
 			}
-			if (isme == "i" ||isme == "j" ||isme == "k" ||isme == "l" ||isme == "m" ||isme == "n" ||isme == "o" ||isme == "p" ){
-				goodt = true;
+			if (letter == "i" ||letter == "j" ||letter == "k" ||letter == "l" ||letter == "m" ||letter == "n" ||letter == "o" ||letter == "p" ){
+				is_good = true;
 			}
-			if (isme == "q" ||isme == "r" ||isme == "s" ||isme == "t" ||isme == "u" ||isme == "v" ||isme == "w"
-				||isme == "x" ||isme == "y" ||isme == "z" ){
-				goodt = true;
+			if (letter == "q" ||letter == "r" ||letter == "s" ||letter == "t" ||letter == "u" ||letter == "v" ||letter == "w"
+				||letter == "x" ||letter == "y" ||letter == "z" ){
+				is_good = true;
 			}
-			if (isme == "1" ||isme == "2" ||isme == "3" ||isme == "4" ||isme == "5" ||isme == "6" ||isme == "7"
-				||isme == "8" ||isme == "9" ||isme == "0" ){
-				goodt = true;
+			if (letter == "1" ||letter == "2" ||letter == "3" ||letter == "4" ||letter == "5" ||letter == "6" ||letter == "7"
+				||letter == "8" ||letter == "9" ||letter == "0" ){
+				is_good = true;
 			}
-			if (goodt==false){
+			if (is_good==false){
 				result_string = "Please input alphanumeric characters only";
 				return false;
 			}

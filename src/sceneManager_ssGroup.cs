@@ -48,7 +48,7 @@ public class sceneManager_ssGroup : MonoBehaviour
 		
 		detailFuncs = GetComponent<detailFunc_ssGroup>();
 		
-		yield return StartCoroutine( detailFuncs.IENum_initialize() );
+		yield return StartCoroutine( detailFuncs.IEnum_initialize() );
 		GameObject.Find("UI Root_back").GetComponent<bgManager>().bgAni_resume();
 		
 		btn_back.GetComponent<UIButtonMessage>().enabled = true;

@@ -224,10 +224,10 @@ public class sceneManager_ssMain : MonoBehaviour {
 		else {
 			print ("show download popup");
 
-			download_popupManager download_popupManager_inherit = download_popup.GetComponent<download_popupManager> ();
+			download_popupManager popupManager = download_popup.GetComponent<download_popupManager> ();
 
-			download_popupManager_inherit.label_msg.text = versionChecker.message_for_donwload;
-			this.StartCoroutine ( download_popupManager_inherit.IEnum_show () );
+			popupManager.label_msg.text = versionChecker.message_for_donwload;
+			this.StartCoroutine ( popupManager.IEnum_show () );
 
 
 			// Unavailable content removes its clone so a later pick creates a fresh one.

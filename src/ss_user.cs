@@ -64,7 +64,7 @@ public class ss_user : MonoBehaviour {
 			}
 		}
 
-		StartCoroutine (IEnum_monney_updating ());
+		StartCoroutine (IEnum_money_updating ());
 	}
 
 	/// <summary>
@@ -72,7 +72,7 @@ public class ss_user : MonoBehaviour {
 	/// real gold every second frame. Step sizes stack: a gap of 5000 moves 999 + 9 = 1008.
 	/// TweenColor flashes while counting and is reset to white at 0.6 alpha when the values match.
 	/// </summary>
-	IEnumerator IEnum_monney_updating(){
+	IEnumerator IEnum_money_updating(){
 		// Uses labelGold, which Start looks up only in the main scene.
 		labelGold.gameObject.SetActive (false);
 		while (true) {

@@ -42,22 +42,22 @@ public class ss_user_betManager : MonoBehaviour {
 	/// </summary>
 	public bool is_myteam_win_inTournament(int tournament_index){
 		ss_user user =  gameObject.GetComponent<ss_user> ();
-		Tournament_round_manager[] target_tournaMR = user.target_simManager.tournament_rounds;
-		Match_manager[] tournaM_TeamInfs = null;
+		Tournament_round_manager[] rounds = user.target_simManager.tournament_rounds;
+		Match_manager[] round_matchs = null;
 
 		if (!user.target_simManager.is_twoMatch_inTournament) {
-			tournaM_TeamInfs = target_tournaMR [tournament_index].get_round_matchs1 ();
+			round_matchs = rounds [tournament_index].get_round_matchs1 ();
 		}else{
-			tournaM_TeamInfs = target_tournaMR [tournament_index].get_round_matchs2 ();
-			if(tournament_index == target_tournaMR.Length-1){
-				tournaM_TeamInfs = target_tournaMR [tournament_index].get_round_matchs1 ();
+			round_matchs = rounds [tournament_index].get_round_matchs2 ();
+			if(tournament_index == rounds.Length-1){
+				round_matchs = rounds [tournament_index].get_round_matchs1 ();
 			}
 		}
 
 
 		bool returnValue = false;
-		for (int i=0; i<tournaM_TeamInfs.Length; i++) {
-			if(tournaM_TeamInfs[i].ultimate_winner==bet_team){
+		for (int i=0; i<round_matchs.Length; i++) {
+			if(round_matchs[i].ultimate_winner==bet_team){
 				returnValue = true;
 			}
 		}

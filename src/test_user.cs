@@ -59,7 +59,7 @@ public class test_user : MonoBehaviour {
 	}
 
 	// Odds are runs divided by counts: a team that never did it gets Infinity.
-	public void calcurate_odds (int test_count) {
+	public void calculate_odds (int test_count) {
 		for (int i = 0; i < winner_count.Length; i++) {
 			print (team_names[i] + "  winner " + (float)test_count / winner_count[i]
 				+ "  semifinal " + (float)test_count / semiFinal_count[i]

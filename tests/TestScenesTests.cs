@@ -56,7 +56,7 @@ public class TestScenesTests : GameTest
 		Assert.False(user.Vote_tournament(sim.get_allTeams(), sim.winner_team, sim));
 		user.Vote_round(sim);
 		user.Vote_round(sim);
-		string[] odds = Printed(() => user.calcurate_odds(2));
+		string[] odds = Printed(() => user.calculate_odds(2));
 
 		Assert.Equal(1f, Odd(odds, sim.winner_team.team_name, "winner"));
 		Assert.Equal(4, sim.get_allTeams().Count(t => Odd(odds, t.team_name, "semifinal") == 1f));
