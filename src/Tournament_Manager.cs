@@ -4,9 +4,7 @@ public class Tournament_Manager : MonoBehaviour {
     public Team_manager winner;
     public Tournament_round_manager[] Set_all_tournaments(Team_manager[] qualified_team, bool is_twoMatch_inTournament, bool is_random_tournament = false)
     {
-        Tournament_round_manager[] result = null;
         int round_count = 0;
-        int i = 0;
 
         // Only 32, 16, 8 or 4 teams are handled. Any other count gives zero rounds, an empty
         // result and an unchanged winner.
@@ -27,8 +25,8 @@ public class Tournament_Manager : MonoBehaviour {
             round_count = 2;
         }
 
-        result = new Tournament_round_manager[round_count];
-        for (i = 0; i < round_count; i++)
+        Tournament_round_manager[] result = new Tournament_round_manager[round_count];
+        for (int i = 0; i < round_count; i++)
         {
             // Survivors are reshuffled from the second round on. This needs getRandoms to return
             // every index below the length exactly once, otherwise slots are left null.

@@ -50,7 +50,6 @@ public class Tournament_round_detailFuncs
         Match_manager result = new Match_manager();
         One_Match_Simulator simulator = new One_Match_Simulator();
 
-        result = new Match_manager();
         result.teamHome = teamHome;
         result.teamAway = teamAway;
         result = simulator.go_simulation(result, true, true);

@@ -18,8 +18,7 @@ public class detailFunc_ranking : MonoBehaviour {
 		yield return null;
 		
 		// 씬 초기화
-		string msg = string.Empty;
-		msg = "Please choose your nationality.";
+		string msg = "Please choose your nationality.";
 		sceneManager.popup_ok.GetComponent<PopupOK_manager>().label_msg.text = msg;
 		// Parks both panels just off screen; the 0.06 s wait lets that move finish before they
 		// slide in.

@@ -104,7 +104,7 @@ public class detailFunc_ssGroup : MonoBehaviour
         // Slides each table in 0.1 s after the previous one, giving a staggered entrance.
         for (int i = 0; i < sceneManager.group_objs.Length; i++)
         {
-            LeanTweenJ.Move_local_x(sceneManager.group_objs[i].tableOBJs, -0f,
+            LeanTweenJ.Move_local_x(sceneManager.group_objs[i].tableOBJs, 0f,
                 0.75f, LeanTweenType.easeOutSine);
             yield return new WaitForSeconds(0.1f);
         }
@@ -188,9 +188,6 @@ public class detailFunc_ssGroup : MonoBehaviour
     {
         sceneManager_ssGroup sceneManager = getSceneManager();
         user = get_user();
-        int group_num = user.target_simManager.all_group.Length;
-
-
         yield return null;
         // This loop also moves the top-scorer object, unlike the match loops that skip it.
         for (int i = 0; i < sceneManager.group_objs.Length; i++)
@@ -222,7 +219,6 @@ public class detailFunc_ssGroup : MonoBehaviour
         sceneManager_ssGroup sceneManager = getSceneManager();
 
         user = get_user();
-        int group_num = user.target_simManager.all_group.Length;
 
         yield return null;
 
@@ -477,8 +473,7 @@ public class detailFunc_ssGroup : MonoBehaviour
 
     private sceneManager_ssGroup getSceneManager()
     {
-        sceneManager_ssGroup sm = this.GetComponent<sceneManager_ssGroup>();
-        return sm;
+        return GetComponent<sceneManager_ssGroup>();
     }
     private IEnumerator IEnum_set_goalSound(float delay)
     {

@@ -16,8 +16,7 @@ public class detailFunc_ssMain : MonoBehaviour {
 		sceneManager = this.GetComponent<sceneManager_ssMain> ();
 
 
-		int a = user.sim_index;
-		GameObject nowSim_Manager = user.sim_Manager [a];
+		GameObject nowSim_Manager = user.sim_Manager [user.sim_index];
 
 		sceneManager.label_nowSim.text = nowSim_Manager.GetComponent<Simulation_Manager> ().showing_title;
 		sceneManager.label_nowSim_info.text = nowSim_Manager.GetComponent<Simulation_Manager> ().simulation_infos;
@@ -174,7 +173,6 @@ public class detailFunc_ssMain : MonoBehaviour {
 	/// 0.12 s midpoint while the label is edge-on, then zeroes rotation so no drift builds up.
 	/// </summary>
 	private IEnumerator IEnum_set_changeANI () {
-		sceneManager_ssMain sceneManger = this.GetComponent<sceneManager_ssMain> ();
 		GameObject now_sim = user.sim_Manager [user.sim_index];
 
 		if ( now_sim.GetComponent<Simulation_Manager>().is_betting_mode ) {
@@ -189,15 +187,15 @@ public class detailFunc_ssMain : MonoBehaviour {
 
 
 		iTween.RotateAdd ( sceneManager.label_nowSim.gameObject, new Vector3 (360, 0, 0), 0.24f );
-		iTween.RotateAdd ( sceneManger.allflag_manager.gameObject, new Vector3 ( 0, 360, 0), 0.24f );
-		iTween.RotateAdd ( sceneManger.honor_obj, new Vector3 ( 0, 360, 0), 0.24f );
+		iTween.RotateAdd ( sceneManager.allflag_manager.gameObject, new Vector3 ( 0, 360, 0), 0.24f );
+		iTween.RotateAdd ( sceneManager.honor_obj, new Vector3 ( 0, 360, 0), 0.24f );
 
 		if (now_sim.GetComponent<Simulation_Manager> ().simulation_title == "RANKING") {
-			sceneManger.honor_obj.SetActive ( true );
-			sceneManger.allflag_manager.gameObject.SetActive ( false );
+			sceneManager.honor_obj.SetActive ( true );
+			sceneManager.allflag_manager.gameObject.SetActive ( false );
 		}
 		else {
-			sceneManger.honor_obj.SetActive ( false );
+			sceneManager.honor_obj.SetActive ( false );
 		}
 
 		yield return new WaitForSeconds ( 0.12f );
@@ -220,12 +218,12 @@ public class detailFunc_ssMain : MonoBehaviour {
 
 		yield return new WaitForSeconds(0.12f);
 		iTween.Stop ( sceneManager.label_nowSim.gameObject );
-		iTween.Stop ( sceneManger.allflag_manager.gameObject );
-		iTween.Stop ( sceneManger.honor_obj );
+		iTween.Stop ( sceneManager.allflag_manager.gameObject );
+		iTween.Stop ( sceneManager.honor_obj );
 
 		sceneManager.label_nowSim.transform.localEulerAngles = Vector3.zero;
 		sceneManager.allflag_manager.gameObject.transform.localEulerAngles = Vector3.zero;
-		sceneManger.honor_obj.transform.localEulerAngles = Vector3.zero;
+		sceneManager.honor_obj.transform.localEulerAngles = Vector3.zero;
 
 		yield return null;
 	}
@@ -234,8 +232,7 @@ public class detailFunc_ssMain : MonoBehaviour {
 		user = GameObject.Find ("0_user").GetComponent<ss_user> ();
 		sceneManager = this.GetComponent<sceneManager_ssMain> ();
 
-		int a = user.sim_index;
-		GameObject nowSim_Manager = user.sim_Manager [a];
+		GameObject nowSim_Manager = user.sim_Manager [user.sim_index];
 
 		return nowSim_Manager.GetComponent<Simulation_Manager> ();
 	}

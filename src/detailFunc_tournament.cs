@@ -198,7 +198,7 @@ public class detailFunc_tournament : MonoBehaviour
 		
 		// Regular time lasts aniSec seconds: with aniSec 5 each of the 90 minutes waits about
 		// 0.056 s, and overtime minutes wait half that.
-		float	gap = (float)aniSec / (float)(90);
+		float	gap = (float)aniSec / 90;
 			
 
 		
@@ -305,7 +305,7 @@ public class detailFunc_tournament : MonoBehaviour
 			}
 			else
 			{
-				yield return new WaitForSeconds(gap * 1.0f/2.0f);
+				yield return new WaitForSeconds(gap / 2);
 			}
 		}
 		
@@ -370,10 +370,6 @@ public class detailFunc_tournament : MonoBehaviour
 		for(int i=0; i<match_num; i++)
 		{
 			GameObject obj1 = tourn_matchObjs[i].GetComponent<tourn_matchOBJ_manager>().label_vs1.gameObject;
-			GameObject obj2 = tourn_matchObjs[i].GetComponent<tourn_matchOBJ_manager>().label_vs2.gameObject;
-			Vector3 pos = obj1.transform.localPosition;
-			pos.y = 35f;
-			
 			LeanTweenJ.Move_local_y(obj1, 30, any_time, LeanTweenType.easeInOutSine);
 			obj1.GetComponent<TweenColor>().enabled = true;
 		}

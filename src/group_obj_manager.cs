@@ -38,7 +38,7 @@ public class group_obj_manager : MonoBehaviour
     //group_obj_manager가 활용하는 매소드 1// 
     public void initialize() //main class에서 관리한다.
     {
-        detailFuncs = base.GetComponent<group_obj_detailFunc>();
+        detailFuncs = GetComponent<group_obj_detailFunc>();
         detailFuncs.initialize();
 
         set_flagSize();
@@ -50,7 +50,7 @@ public class group_obj_manager : MonoBehaviour
 
     public IEnumerator IEnum_show_qualified(bool[] qualified, float ani_gap)
     {
-        yield return base.StartCoroutine(detailFuncs.IEnum_show_qualified(qualified, ani_gap));
+        yield return StartCoroutine(detailFuncs.IEnum_show_qualified(qualified, ani_gap));
     }
 
     //국기를 user 값에 맞추어서 세팅.

@@ -73,7 +73,6 @@ public class sceneManager_ssGroup : MonoBehaviour
 		btnObj.GetComponent<UIButtonMessage>().enabled = false;
 		
 		ss_user user = get_user();
-		sceneManager_ssGroup sceneManager = GetComponent<sceneManager_ssGroup>();
 	
 		if( mode == sceneManager_ssGroup.MODE.SHOWING_TABLE )
 		{
@@ -180,8 +179,6 @@ public class sceneManager_ssGroup : MonoBehaviour
 	
 	private ss_user get_user()
 	{
-		GameObject obj = GameObject.Find("0_user");
-		ss_user user = obj.GetComponent<ss_user>();
-		return user;
+		return GameObject.Find("0_user").GetComponent<ss_user>();
 	}
 }

@@ -43,9 +43,9 @@ public class sceneManager_ssMain : MonoBehaviour {
 	/// exists, so returning players see it come from the right.
 	/// </summary>
 	void Awake () {
-		Vector3 b = startPopup_obj.transform.localPosition;
-		b.x = -800;
-		startPopup_obj.transform.localPosition = b;
+		Vector3 pos = startPopup_obj.transform.localPosition;
+		pos.x = -800;
+		startPopup_obj.transform.localPosition = pos;
 	}
 
 	// Use this for initialization
@@ -76,9 +76,9 @@ public class sceneManager_ssMain : MonoBehaviour {
 			userObj.name = "0_user";
 		}
 		else {
-			Vector3 a = startPopup_obj.transform.localPosition;
-			a.x = 800;
-			startPopup_obj.transform.localPosition = a;
+			Vector3 pos = startPopup_obj.transform.localPosition;
+			pos.x = 800;
+			startPopup_obj.transform.localPosition = pos;
 		}
 		user = userObj.GetComponent<ss_user> ();
 
@@ -93,8 +93,6 @@ public class sceneManager_ssMain : MonoBehaviour {
 
 		yield return null;
 		user.tournament_index = 0;
-
-		Version_checker versionChecker = user.gameObject.GetComponent<Version_checker> ();
 
 		sim_Manager = user.sim_Manager;
 		// initialize must run after sim_Manager is read, and for_void_review runs after it, so the

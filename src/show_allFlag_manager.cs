@@ -40,14 +40,14 @@ public class show_allFlag_manager : MonoBehaviour {
 				new_flag.transform.localPosition = prefab_sprite.transform.localPosition;
 				new_flag.transform.localScale = prefab_sprite.transform.localScale;
 				
-				Vector3 a = new_flag.transform.localPosition;
+				Vector3 pos = new_flag.transform.localPosition;
 				
 				// Cell (i, j) sits at template position plus (j*gapX, i*gapY); for example gapX 40
 				// puts column 3 at +120.
-				a.x += j * gapX;
-				a.y += i * gapY;
+				pos.x += j * gapX;
+				pos.y += i * gapY;
 				
-				new_flag.transform.localPosition = a;
+				new_flag.transform.localPosition = pos;
 				
 				
 				flag_sprites[cnt] = new_flag.GetComponent<UISprite>();
@@ -71,8 +71,6 @@ public class show_allFlag_manager : MonoBehaviour {
 		// Fills cells in group order; more teams than grid cells would overrun the array. World
 		// Cup flags use sprite names with the "_wc" suffix.
 		for ( int i = 0 ; i < groups.Length; i++ ) {
-			int tmp2_length = groups[i].teams.Length;
-
 			for ( int j = 0 ; j < groups[i].teams.Length; j++ ) {
 				string name_flag = groups[i].teams[j].team_name;
 				string target_name = name_flag;
